@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PotraitKroScreneko : MonoBehaviour
+{
+    public bool isConsent;
+    public GameObject consentObj, consentNext;
+
+    void OnEnable()
+    {
+        if (isConsent)
+        {
+            // PlayerPrefs.GetInt returns 0 when "Accepted" was never saved, so a first launch
+            // always shows the consent panel.
+            if (PlayerPrefs.GetInt("Accepted") == 0)
+            {
+                consentObj.SetActive(true);
+            }
+            else
+            {
+                consentObj.SetActive(false);
+                consentNext.SetActive(true);
+                // The splash scene loads after a one-second delay; the string must match the
+                // method name exactly.
+                Invoke("test", 1f);
+            }
+        }
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        Application.targetFrameRate = 60;
+
+        Vector2 aTemp = AspectRatio.GetAspectRatio(Screen.width, Screen.height);
+        Camera.main.aspect = aTemp.x / aTemp.y;
+    }
+
+    void test()
+    {
+        SceneManager.LoadScene("P-Splash");
+    }
+}

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Settings menu. Every handler writes its value to PlayerPrefs straight away.
+/// </summary>
+public class SettingsUI : MonoBehaviour
+{
+    public Slider volumeSlider;
+    public Slider musicSlider;
+    public Slider engineVolumeSlider;
+    public Slider fxSlider;
+    public StepSelector stepper;
+    public Button tiltButton, manualButton;
+    public GameObject uiManager;
+    public AudioSource musicAudio;
+    public static SettingsUI instance;
+    float _volume;
+
+    public Text qualityText;
+    int qualityValue;
+
+    public Dictionary<int, string> qualityLevels = new Dictionary<int, string>()
+    {
+        {0, "Very Low"},
+        {1, "Low"},
+        {2, "Medium"},
+        {3, "High"},
+        {4, "Very High"},
+        {5, "Ultra"}
+    };
+    // Start is called before the first frame update
+    void Start()
+    {
+        instance = this;
+        musicAudio = GameObject.Find("GameManager2nd").GetComponent<AudioSource>();
+        // Saved values load half a second after Start. The method is called by name, so renaming
+        // UpdateInitialValues stops it silently.
+        Invoke("UpdateInitialValues", 0.5f);
+
+    }
+
+    public void UpdateInitialValues()
+    {
+        // Missing keys read as 0, so on a first run the sliders start at their lowest.
+        volumeSlider.value = PlayerPrefs.GetFloat("Volume");
+        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume");
+        musicSlider.value = PlayerPrefs.GetFloat("Music_Volume");
+        engineVolumeSlider.value = PlayerPrefs.GetFloat("Engine_Volume");
+        stepper.currentValue = PlayerPrefs.GetInt("Quality");
+        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume");
+        OnControlsClicked(PlayerPrefs.GetInt("Control_Type"));
+        // These calls apply the loaded values and save them back.
+        UpdateQualityValue();
+        EngineVolumeSliderValue();
+        MusicVolumeSliderValue();
+        VolumeSliderValue();
+        FXVolumeSliderValue();
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void VolumeSliderValue()
+    {
+        _volume = volumeSlider.value;
+            AudioListener.volume = _volume;
+
+        PlayerPrefs.SetFloat("Volume", _volume);
+    }
+
+    public void MusicVolumeSliderValue()
+    {
+        float _musicVolume = musicSlider.value;
+        musicAudio.volume = _musicVolume;
+        PlayerPrefs.SetFloat("Music_Volume", _musicVolume);
+    }
+    public void EngineVolumeSliderValue()
+    {
+        // Engine and FX volumes are only saved here, not applied.
+        float _engineVolume = engineVolumeSlider.value;
+        PlayerPrefs.SetFloat("Engine_Volume", _engineVolume);
+    }
+    public void FXVolumeSliderValue()
+    {
+        float _fxVolume = fxSlider.value;
+        PlayerPrefs.SetFloat("FX_Volume", _fxVolume);
+    }
+
+    public void UpdateQualityValue()
+    {
+        // The stepper value must be 0 to 5. Any other value throws here, before the quality is
+        // set.
+        qualityText.text = qualityLevels[stepper.currentValue];
+        QualitySettings.SetQualityLevel(stepper.currentValue);
+        PlayerPrefs.SetInt("Quality", stepper.currentValue);
+        Debug.Log(QualitySettings.GetQualityLevel());
+    }
+
+    public void OnControlsClicked(int id)
+    {
+        // 0 means tilt and any other id means manual. The button for the chosen mode is disabled.
+        if (id == 0)
+        {
+            tiltButton.interactable = false;
+            manualButton.interactable = true;
+        }
+        else
+        {
+            tiltButton.interactable = true;
+            manualButton.interactable = false;
+        }
+        PlayerPrefs.SetInt("Control_Type", id);
+    }
+
+    public void OnCloseClicked()
+    {
+        uiManager.SetActive(true);
+        this.gameObject.SetActive(false);
+    }
+}

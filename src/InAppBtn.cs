@@ -204,25 +204,25 @@ public class InAppBtn : MonoBehaviour
         {
             case SKU_10000_COINS:
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 1000);
-                stats.cash += InAppPurchasesUI.firstOfferCoins;
+                stats.cash += (long)InAppPurchasesUI.firstOfferCoins;
                 OpenIAB.consumeProduct(purchase);
                 break;
             case SKU_50000_COINS:
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 5000);
-                stats.cash += InAppPurchasesUI.secondOfferCoins;
+                stats.cash += (long)InAppPurchasesUI.secondOfferCoins;
                 OpenIAB.consumeProduct(purchase);
                 break;
             case SKU_100000_COINS:
                 PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 15000);
-                stats.cash += InAppPurchasesUI.thirdOfferCoins;
+                stats.cash += (long)InAppPurchasesUI.thirdOfferCoins;
                 OpenIAB.consumeProduct(purchase);
                 break;
             case SKU_1000000_COINS:
-                stats.cash += InAppPurchasesUI.fourthOfferCoins;
+                stats.cash += (long)InAppPurchasesUI.fourthOfferCoins;
                 OpenIAB.consumeProduct(purchase);
                 break;
             case SKU_2000000_COINS:
-                stats.cash += InAppPurchasesUI.fifthOfferCoins;
+                stats.cash += (long)InAppPurchasesUI.fifthOfferCoins;
                 OpenIAB.consumeProduct(purchase);
                 break;
             case SKU_PREMIUM_PACK: PlayerPrefs.SetInt("ALL", 1);

@@ -32,6 +32,15 @@ public class PotraitKroScreneko : MonoBehaviour
         Camera.main.aspect = aTemp.x / aTemp.y;
     }
 
+    /// <summary>
+    /// The consent panel's accept button: saves the consent, then goes on as an accepted launch.
+    /// </summary>
+    public void OnAcceptClicked()
+    {
+        PlayerPrefs.SetInt("Accepted", 1);
+        OnEnable();
+    }
+
     void test()
     {
         SceneManager.LoadScene("P-Splash");

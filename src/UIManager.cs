@@ -108,6 +108,7 @@ public class UIManager : MonoBehaviour
 
     public void OnQuitClicked()
     {
+        Application.Quit();
     }
 
     public void OnRateUsClicked()

@@ -27,7 +27,7 @@ public class UsernameSelection : MonoBehaviour
         profile.LoadData();
         int isFirstRun = PlayerPrefs.GetInt("isFirstRun");
 
-        if (PlayerPrefs.GetInt("isRated") == 0 && rateusID == 0)
+        if (PlayerPrefs.GetInt("Rated") == 0 && rateusID == 0)
         {
             CrossPromotion.cp.ShowRateUsDB();
         }
@@ -102,6 +102,7 @@ public class UsernameSelection : MonoBehaviour
             profile.SaveData();
         }
         profile.SaveData();
+        PlayerPrefs.SetInt("isFirstRun", 1);
 
         // Extra logging only when the Debug_Mode pref contains "true".
         if (PlayerPrefs.GetString("Debug_Mode").Contains("true"))

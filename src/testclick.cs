@@ -13,7 +13,7 @@ public class testclick : MonoBehaviour
     void Update()
     {
         // Logs whenever this object's 2D collider is clicked.
-        if (Utility.isClicked_2D(GetComponent<Collider2D>()))
+        if (UtilityAds.isClicked_2D(GetComponent<Collider2D>()))
         {
             Debug.Log("SDSDs");
         }

@@ -1,0 +1,6 @@
+public static class AppControllerAds
+{
+    public static bool PutOffLogs;
+    public static bool isAdmobIntLoading;
+    public static bool isAdMobBannerShowing;
+}

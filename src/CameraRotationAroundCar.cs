@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraRotationAroundCar : MonoBehaviour
+{
+    public static bool pauseCameraMovement;
+}

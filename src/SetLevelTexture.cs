@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SetLevelTexture : MonoBehaviour
+{
+    public static int currentSceneID;
+}

@@ -127,7 +127,7 @@ public class GetDistanceFromBezier : MonoBehaviour
             }
 
             int k, j;
-            float key;
+            float key, distanceKey;
             GameObject carKey;
             // Descending insertion sort that moves cars in step with their distances, leaving the
             // leader at index 0. It runs to totalCars, so cars must hold at least that many
@@ -135,12 +135,15 @@ public class GetDistanceFromBezier : MonoBehaviour
             for (j = 1; j < totalDistanceTravelled.Length; j++) {
                 key = totalDistanceTravelled [j];
                 carKey = cars [j];
+                distanceKey = carDistance [j];
                 for (k = j - 1; (k >= 0) && (totalDistanceTravelled [k] < key); k--) {
                     totalDistanceTravelled [k + 1] = totalDistanceTravelled [k];
                     cars [k + 1] = cars [k];
+                    carDistance [k + 1] = carDistance [k];
                 }
                 totalDistanceTravelled [k + 1] = key;
                 cars[k+1]=carKey;
+                carDistance [k + 1] = distanceKey;
             }
         }
     }

@@ -57,6 +57,13 @@ namespace OnePF
         internal static void Purchased(Purchase p) { purchaseSucceededEvent?.Invoke(p); }
         internal static void PurchaseFailed(int code, string message) { purchaseFailedEvent?.Invoke(code, message); }
         internal static void Consumed(Purchase p) { consumePurchaseSucceededEvent?.Invoke(p); }
+
+        internal static void Reset()
+        {
+            billingSupportedEvent = null; billingNotSupportedEvent = null; queryInventorySucceededEvent = null;
+            queryInventoryFailedEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null;
+            consumePurchaseSucceededEvent = null; consumePurchaseFailedEvent = null;
+        }
     }
 
     public static class OpenIAB
@@ -95,6 +102,6 @@ namespace OnePF
         /// <summary>Test only: the store holds this purchase from an earlier install.</summary>
         public static void AddToInventoryForTest(string sku) { owned.Add(new Purchase(sku)); }
 
-        internal static void Reset() { skus.Clear(); owned.Clear(); approveNext = false; }
+        internal static void Reset() { skus.Clear(); owned.Clear(); approveNext = false; OpenIABEventManager.Reset(); }
     }
 }

@@ -217,12 +217,21 @@ namespace UnityEngine
                 && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
         }
 
-        // As Unity's serializer does, serialized string fields start as "" rather than null.
+        // As Unity's serializer does, serialized strings, arrays, lists and serializable classes
+        // start empty rather than null.
         internal static void InitSerialized(object o)
         {
             for (Type t = o.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.FieldType == typeof(string) && IsSerialized(f) && f.GetValue(o) == null) f.SetValue(o, "");
+                {
+                    Type type = f.FieldType;
+                    if (!IsSerialized(f) || f.GetValue(o) != null) continue;
+                    if (type == typeof(string)) f.SetValue(o, "");
+                    else if (type.IsArray) f.SetValue(o, Array.CreateInstance(type.GetElementType(), 0));
+                    else if (type.IsClass && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null
+                        && (type.IsSerializable || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+                        f.SetValue(o, Activator.CreateInstance(type));
+                }
         }
 
         internal static void RequestLoad(int index, AsyncOperation operation)

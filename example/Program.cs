@@ -2,7 +2,6 @@
 // cars), taps what a player taps and prints what the game shows. The game's rules stay in src/.
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -38,21 +37,18 @@ static class Program
         Scenes.Tap("Confirm Car");
         Host.Frame(Step);
 
-        int lastLap = -1;
+        int lastLap = 0;
         for (int frame = 0; frame < 20000 && SceneManager.GetActiveScene().name == "RaceTest"; frame++)
         {
             Scenes.DriveCars();
             Host.Frame(Step);
-            GameObject player = GameObject.FindGameObjectWithTag("Player");
-            int lap = player == null ? lastLap : player.GetComponent<CarPosition>().currentLap;
-            if (lap != lastLap && GameObject.Find("Standings") != null)
+            SetPosition standings = UnityEngine.Object.FindObjectOfType<SetPosition>();
+            if (standings != null && GameObject.FindGameObjectWithTag("Player").GetComponent<CarPosition>().currentLap > lastLap)
             {
-                lastLap = lap;
-                Console.WriteLine("Lap " + GameObject.Find("Player Lap").GetComponent<Text>().text + "/2"
-                    + "  place " + GameObject.Find("Player Place").GetComponent<Text>().text
-                    + "  time " + GameObject.Find("RaceTimer").GetComponent<Text>().text);
-                foreach (Transform row in GameObject.Find("Standings").transform)
-                    Console.WriteLine("   " + row.GetComponentText("Place") + ". " + row.GetComponentText("Name"));
+                lastLap++;
+                Console.WriteLine("Lap " + standings.playerLap.text + standings.totalLaps.text + "  place "
+                    + standings.playerPosition.text + "  time " + GameObject.Find("RaceTimer").GetComponent<Text>().text);
+                for (int i = 0; i < standings.carsTexts.Length; i++) Console.WriteLine("   " + (i + 1) + ". " + standings.carsTexts[i].text);
             }
         }
         if (SceneManager.GetActiveScene().name != "MainMenu") { Console.WriteLine("The race did not end"); return 1; }
@@ -66,10 +62,5 @@ static class Program
                 + "  " + results.timers.transform.GetChild(i).GetComponent<Text>().text);
         Console.WriteLine("Saved profile: " + File.ReadAllText(Path.Combine(saves, "profileinfo.dat")));
         return 0;
-    }
-
-    static string GetComponentText(this Transform row, string child)
-    {
-        return row.Cast<Transform>().First(t => t.name == child).GetComponent<Text>().text;
     }
 }

@@ -14,11 +14,10 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public const float Step = 0.02f;
-    public const float PlayerSpeed = 42f;
     static readonly Dictionary<GameObject, float> track = new Dictionary<GameObject, float>();
 
     // The car physics: each car runs round the loop at a speed from its engine torque (the player at a
-    // steady speed), once its AI is on; crossing the line is a trigger contact.
+    // steady 42 m/s), once its AI is on; crossing the line is a trigger contact.
     public static void DriveCars()
     {
         FinishLine line = UnityEngine.Object.FindObjectOfType<FinishLine>();
@@ -26,7 +25,7 @@ public static class Scenes
         {
             if (!track.TryGetValue(car, out float s)) s = 1000 + car.transform.position.x;
             RCC_AICarController ai = car.GetComponent<RCC_AICarController>();
-            float speed = ai == null ? PlayerSpeed : ai.enabled ? car.GetComponent<RCC_CarControllerV3>().engineTorque / 10 : 0;
+            float speed = ai == null ? 42 : ai.enabled ? car.GetComponent<RCC_CarControllerV3>().engineTorque / 10 : 0;
             float next = s + speed * Step;
             track[car] = next;
             car.transform.position = LoopPoint(next % 1000);
@@ -141,16 +140,9 @@ public static class Scenes
         Add<Text>("RaceTimer", ui);
         GameObject standings = Obj("Standings", ui);
         SetPosition positions = ui.AddComponent<SetPosition>();
-        positions.carsTexts = new Text[6];
-        positions.carPositionTexts = new Text[6];
-        positions.textParents = new RectTransform[6];
-        for (int i = 0; i < 6; i++)
-        {
-            positions.textParents[i] = Add<RectTransform>("Row " + (i + 1), standings);
-            positions.carsTexts[i] = Add<Text>("Name", positions.textParents[i].gameObject);
-            positions.carPositionTexts[i] = Add<Text>("Place", positions.textParents[i].gameObject);
-            positions.carPositionTexts[i].text = (i + 1).ToString();
-        }
+        positions.textParents = Enumerable.Range(1, 6).Select(i => Add<RectTransform>("Row " + i, standings)).ToArray();
+        positions.carsTexts = positions.textParents.Select(row => Add<Text>("Name", row.gameObject)).ToArray();
+        positions.carPositionTexts = positions.textParents.Select(row => Add<Text>("Place", row.gameObject)).ToArray();
         positions.anchoredPositionX = new float[] { 0, 60, 120, 180, 240, 300 };
         positions.positionSlider = Add<RectTransform>("Position Slider", ui);
         positions.playerPosition = Add<Text>("Player Place", ui);

@@ -25,16 +25,11 @@ public abstract class EngineTest : IDisposable
 
     protected static T Add<T>(string name, GameObject parent = null) where T : Component
     {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
+        return Scenes.Add<T>(name, parent);
     }
 
     protected static GameObject Make(string name, bool active = true, GameObject parent = null)
     {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform);
-        go.SetActive(active);
-        return go;
+        return Scenes.Obj(name, parent, active);
     }
 }

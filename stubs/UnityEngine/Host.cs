@@ -213,7 +213,7 @@ namespace UnityEngine
 
         internal static bool IsSerialized(FieldInfo f)
         {
-            return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized
+            return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))
                 && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
         }
 
@@ -229,7 +229,7 @@ namespace UnityEngine
                     if (type == typeof(string)) f.SetValue(o, "");
                     else if (type.IsArray) f.SetValue(o, Array.CreateInstance(type.GetElementType(), 0));
                     else if (type.IsClass && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null
-                        && (type.IsSerializable || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+                        && (type.IsDefined(typeof(SerializableAttribute), false) || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
                         f.SetValue(o, Activator.CreateInstance(type));
                 }
         }

@@ -20,7 +20,6 @@ namespace BansheeGz.BGSpline.Curve
     {
         readonly List<BGCurvePointI> points = new List<BGCurvePointI>();
         public BGCurvePointI[] Points { get { return points.ToArray(); } }
-        public int PointsCount { get { return points.Count; } }
         public void AddPoint(BGCurvePointI point) { points.Add(point); }
     }
 }

@@ -104,7 +104,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == m_Active) return;
-            List<MonoBehaviour> before = Behaviours(true);
+            List<MonoBehaviour> before = Behaviours();
             m_Active = value;
             if (!value)
             {
@@ -116,17 +116,17 @@ namespace UnityEngine
             }
             else if (loaded)
             {
-                foreach (MonoBehaviour mb in Behaviours(true)) Host.Awaken(mb);
+                foreach (MonoBehaviour mb in Behaviours()) Host.Awaken(mb);
             }
         }
 
         // The behaviours of this object and its children that are active in the hierarchy.
-        internal List<MonoBehaviour> Behaviours(bool onlyActive)
+        internal List<MonoBehaviour> Behaviours()
         {
             var list = new List<MonoBehaviour>();
-            if (onlyActive && !activeInHierarchy) return list;
+            if (!activeInHierarchy) return list;
             list.AddRange(components.OfType<MonoBehaviour>());
-            foreach (Transform child in transform.children.ToArray()) list.AddRange(child.gameObject.Behaviours(onlyActive));
+            foreach (Transform child in transform.children.ToArray()) list.AddRange(child.gameObject.Behaviours());
             return list;
         }
 
@@ -201,8 +201,6 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
     }
 
     public class Transform : Component, IEnumerable
@@ -243,7 +241,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -281,7 +278,7 @@ namespace UnityEngine
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             foreach (GameObject go in map.Values.OfType<GameObject>()) go.loaded = true;
-            foreach (MonoBehaviour mb in copy.Behaviours(true)) Host.Awaken(mb);
+            foreach (MonoBehaviour mb in copy.Behaviours()) Host.Awaken(mb);
             return (T)map[original];
         }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider { }
@@ -17,12 +16,10 @@ namespace UnityEngine
     {
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
         Vector3 force;
         public void AddForce(Vector3 f) { force += f; }
         /// <summary>The forces added since the object was made.</summary>

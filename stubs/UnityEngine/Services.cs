@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static void Reset() { deltaTime = unscaledDeltaTime = time = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -42,8 +42,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
@@ -69,7 +68,6 @@ namespace UnityEngine
         static Store Data { get { if (store == null) Reload(); return store; } }
 
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Data)); }
-        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue = 0) { return Data.ints.TryGetValue(key, out int v) ? v : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0) { return Data.floats.TryGetValue(key, out float v) ? v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
@@ -156,7 +154,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen

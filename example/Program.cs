@@ -32,8 +32,6 @@ static class Program
         Scenes.Tap("Confirm");
         Console.WriteLine("Menu shows name: " + GameObject.Find("Username").GetComponent<Text>().text);
         Scenes.Tap("Play");
-        PlayerPrefs.SetInt("Total_Laps", 2);
-        PlayerPrefs.SetInt("Selected_Car", 0);
         Scenes.Tap("Confirm Car");
         Host.Frame(Step);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Upgrade levels and the values they give, per car, for the garage and the race. Type index: 0
 /// acceleration, 1 handling, 2 nitro, 3 top speed. The static values start at level 0 and
-/// UpdateData fills them from the saved Upgrades.
+/// UpdateData, run at Start, fills them from the saved Upgrades.
 /// </summary>
 public class AllUpgrades : MonoBehaviour
 {
@@ -46,11 +46,12 @@ public class AllUpgrades : MonoBehaviour
     }
 
     /// <summary>
-    /// Price of the next level of this type for this car.
+    /// Price of the next level of this type for this car; 0 at the top level.
     /// </summary>
     public static long CashRequired(int carIndex, int type)
     {
-        return levelPrices[type] * (Levels(type)[carIndex] + 1);
+        int level = Levels(type)[carIndex];
+        return level >= totalUpgradeLevels ? 0 : levelPrices[type] * (level + 1);
     }
 
     /// <summary>
@@ -82,6 +83,11 @@ public class AllUpgrades : MonoBehaviour
         profile.SaveData();
         Fill(upgrades);
         return true;
+    }
+
+    private void Start()
+    {
+        UpdateData();
     }
 
     public void UpdateData()

@@ -37,7 +37,7 @@ public class FinishLine : MonoBehaviour
 
         rccCamera = FindObjectOfType<RCC_Camera>().gameObject;
         raceTimerText = GameObject.Find("RaceTimer").GetComponent<Text>();
-        totalLaps = PlayerPrefs.GetInt("Total_Laps");
+        totalLaps = PlayerPrefs.GetInt("Total_Laps", 3);
 
         // Every race start is counted and saved at once.
         var temp = profile.racesStarted;

@@ -36,7 +36,7 @@ public class GetDistanceFromBezier : MonoBehaviour
 
     void Start()
     {
-        CURRENT_LAP = PlayerPrefs.GetInt("Total_Laps");
+        CURRENT_LAP = PlayerPrefs.GetInt("Total_Laps", 3);
 
         positionAndLaps = new Dictionary<float, int>(totalCars);
         totalDistanceTravelled = new float[totalCars];

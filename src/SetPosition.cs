@@ -31,8 +31,7 @@ public class SetPosition : MonoBehaviour
 	private void Start()
 	{
         bezierCurve = GameObject.Find("BezierCurve");
-        // A missing Total_Laps key reads as 0, which shows "/ 0".
-        totalLaps.text = "/ " + PlayerPrefs.GetInt("Total_Laps").ToString();
+        totalLaps.text = "/ " + PlayerPrefs.GetInt("Total_Laps", 3).ToString();
         cars = new List<GameObject>(carsTexts.Length);
         carNames = new string[carsTexts.Length];
         for (int i = 0; i < cars.Count; i++)

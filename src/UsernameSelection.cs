@@ -46,6 +46,7 @@ public class UsernameSelection : MonoBehaviour
                 sliderUI.SetActive(false);
                 levelSelectUI.SetActive(true);
                 Instantiate(youWinUI);
+                AppConstants.lastScene = LastScene.MainMenu;
                 DisableUserNameUI();
             }
         }

@@ -76,19 +76,20 @@ public class GarageTests : EngineTest
     }
 
     [Fact]
-    public void AtTheTopLevelTheMaxTextShowsAndNothingIsBought()
+    public void AtTheTopLevelTheMaxTextShowsAndBuyNeitherChargesNorOpensTheStore()
     {
         var upgrades = gameManager.GetComponent<Upgrades>();
         Host.Frame();
         upgrades.nitroUpgradesPurchased[2] = AllUpgrades.totalUpgradeLevels;
         upgrades.SaveData();
-        SaveCash(1000000);
-
         garage.OnNitroUpgradeClicked();
         Assert.Equal("MAX", garage.cashRequired.text);
         Assert.Equal("Lvl " + AllUpgrades.totalUpgradeLevels, garage.upgradeLevel.text);
+        SaveCash(0);
         garage.OnPriceClicked();
-        Assert.Equal(1000000, Saved<Profile>().cash);
+        Assert.False(garage.garageButton.inAppUI.activeSelf);
+        Assert.Equal(0, Saved<Profile>().cash);
+        Assert.Equal(AllUpgrades.totalUpgradeLevels, Saved<Upgrades>().nitroUpgradesPurchased[2]);
     }
 
     [Fact]

@@ -13,9 +13,9 @@ public class RaceTests : EngineTest
     GameObject[] enemies;
     GameObject player;
 
-    void StartRace(int laps)
+    void StartRace(int laps = 0)
     {
-        PlayerPrefs.SetInt("Total_Laps", laps);
+        if (laps > 0) PlayerPrefs.SetInt("Total_Laps", laps);
         Host.SetBuildList("MainMenu", "RaceTest");
         Scenes.BuildRace();
         Host.Frame(Scenes.Step);
@@ -55,7 +55,11 @@ public class RaceTests : EngineTest
         var saved = Add<Profile>("Saved Profile");
         saved.username = "Ace";
         saved.SaveData();
-        StartRace(2);
+        var upgrades = Add<Upgrades>("Saved Upgrades");
+        Host.Frame();
+        upgrades.accelerationUpgradesPurchased[0] = 2;
+        upgrades.SaveData();
+        StartRace();
 
         string json = File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "EnemyNames.json"));
         string[] names = JsonDocument.Parse(json).RootElement.GetProperty("names").EnumerateArray().Select(n => n.GetString()).ToArray();
@@ -65,7 +69,7 @@ public class RaceTests : EngineTest
         {
             var rcc = enemies[i].GetComponent<RCC_CarControllerV3>();
             Assert.Contains(enemies[i].name, names);
-            Assert.InRange(rcc.engineTorque - i * 50 - AllUpgrades.currentAcceleration[0], -1, 0);
+            Assert.InRange(rcc.engineTorque - i * 50 - 350, -1, 0);
             Assert.Equal(rcc.engineTorque * 2, rcc.brakeTorque);
             Assert.Equal(GameObject.Find("Spawn " + i).transform.position, enemies[i].transform.position);
         }
@@ -75,14 +79,14 @@ public class RaceTests : EngineTest
     [Fact]
     public void WithoutASavedNameThePlayerCarIsCalledUsername()
     {
-        StartRace(2);
+        StartRace();
         Assert.Equal("Username", player.name);
     }
 
     [Fact]
     public void CarsRankByLapThenDistanceAndACarMovingBackIsFlaggedWrongWay()
     {
-        StartRace(2);
+        StartRace();
         RankSpreadField();
 
         Assert.Equal(new[] { enemies[2], enemies[1], player, enemies[0], enemies[3], enemies[4] }, ranking.cars);
@@ -135,9 +139,22 @@ public class RaceTests : EngineTest
     }
 
     [Fact]
+    public void WithNoLapCountSavedTheRaceRunsThreeLaps()
+    {
+        StartRace();
+        var lap = player.GetComponent<CarPosition>();
+        for (int i = 0; i < 10000 && lap.raceTime == 0; i++)
+        {
+            Scenes.DriveCars();
+            Host.Frame(Scenes.Step);
+        }
+        Assert.InRange(lap.raceTime, 3000 / 42f, 3010 / 42f);
+    }
+
+    [Fact]
     public void StandingsShowTheOrderThePlayersLapAndPlaceAndHighlightThePlayerAndRivals()
     {
-        StartRace(2);
+        StartRace();
         RankSpreadField();
         Steps(1);
 
@@ -145,7 +162,7 @@ public class RaceTests : EngineTest
         Assert.Equal(ranking.cars.Select(c => c.name), standings.carsTexts.Select(t => t.text));
         Assert.Equal("3", standings.playerPosition.text);
         Assert.Equal("1", standings.playerLap.text);
-        Assert.Equal("/ 2", standings.totalLaps.text);
+        Assert.Equal("/ 3", standings.totalLaps.text);
         Assert.Equal(1.3f, standings.textParents[2].localScale.x, 3);
         Assert.Equal(1f, standings.carsTexts[2].color.a);
         Assert.Equal(0.5f, standings.carsTexts[1].color.a);
@@ -157,7 +174,7 @@ public class RaceTests : EngineTest
     [Fact]
     public void WrongWayWarningShowsForThePlayerOnlyAfterThreeSeconds()
     {
-        StartRace(2);
+        StartRace();
         player.GetComponent<CarPosition>().currentLap = 1;
         GameObject warning = GameObject.Find("Wrong Way") ?? Object.FindObjectOfType<WrongWay>().wrongWayText;
         float distance = 500;
@@ -182,7 +199,7 @@ public class RaceTests : EngineTest
     [Fact]
     public void AnOpponentShowsItsNameAndPlaceTakesAColourAndStartsItsAIAfterThreeSeconds()
     {
-        StartRace(2);
+        StartRace();
         GameObject car = enemies[3];
         var labels = car.GetComponent<InitializeEnemyCars>();
         Steps(2);

@@ -68,6 +68,19 @@ public class ResultsTests : EngineTest
     }
 
     [Fact]
+    public void TheNextMenuLoadShowsThePlainMenuAndPaysNothingMore()
+    {
+        Host.SetBuildList("MainMenu");
+        SceneManager.sceneLoaded += (scene, mode) => Scenes.BuildMainMenu();
+        Results(1).OnContinueClicked();
+        Host.Frame();
+        Host.Frame();
+        Assert.Null(Object.FindObjectOfType<YouWinUI>());
+        Assert.True(GameObject.Find("Main Menu UI").activeSelf);
+        Assert.Equal(5100, SavedProfile().cash);
+    }
+
+    [Fact]
     public void RowsShowNamesAndTimesAndThePlayersRowBlinks()
     {
         YouWinUI results = Results(2);

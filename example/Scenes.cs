@@ -89,7 +89,7 @@ public static class Scenes
         naming.femaleButton = Button("Female", nameUI, () => naming.OnGenderSelected("female"));
         naming.userName = menu.username;
         naming.youWinUI = YouWinPrefab();
-        Button("Confirm", nameUI, naming.OnConfirmClicked, () => main.SetActive(true));
+        Button("Confirm", nameUI, naming.OnConfirmClicked);
     }
 
     static GameObject YouWinPrefab()

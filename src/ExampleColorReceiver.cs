@@ -11,7 +11,7 @@ public class ExampleColorReceiver : MonoBehaviour
     void OnColorChange(HSBColor color)
     {
      
-        carColor.material.SetColor("Base Color", color.ToColor());
+        carColor.material.SetColor("_BaseColor", color.ToColor());
 
         this.color = color.ToColor();
     }

@@ -44,13 +44,13 @@ public class SettingsUI : MonoBehaviour
 
     public void UpdateInitialValues()
     {
-        // Missing keys read as 0, so on a first run the sliders start at their lowest.
-        volumeSlider.value = PlayerPrefs.GetFloat("Volume");
-        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume");
-        musicSlider.value = PlayerPrefs.GetFloat("Music_Volume");
-        engineVolumeSlider.value = PlayerPrefs.GetFloat("Engine_Volume");
+        volumeSlider.value = PlayerPrefs.GetFloat("Volume", 1f);
+        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume", 1f);
+        musicSlider.value = PlayerPrefs.GetFloat("Music_Volume", 1f);
+        engineVolumeSlider.value = PlayerPrefs.GetFloat("Engine_Volume", 1f);
         stepper.currentValue = PlayerPrefs.GetInt("Quality");
-        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume");
+        stepper.OnValueChanged();
+        fxSlider.value = PlayerPrefs.GetFloat("FX_Volume", 1f);
         OnControlsClicked(PlayerPrefs.GetInt("Control_Type"));
         // These calls apply the loaded values and save them back.
         UpdateQualityValue();

@@ -37,19 +37,19 @@ public class UIManager : MonoBehaviour
     void OnEnable()
     {
         thisUIActiceCheck=true;
+        isOnRootUI = true;
     }
     void OnDisable()
     {
         thisUIActiceCheck=false;
-        // Leaving the menu clears the root flag; it must be set again before Escape acts.
+        // Leaving the menu clears the root flag; OnEnable sets it again when the menu shows.
         isOnRootUI = false;
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        // With no saved Volume, GetFloat returns 0, so audio starts muted.
-        AudioListener.volume = PlayerPrefs.GetFloat("Volume");
+        AudioListener.volume = PlayerPrefs.GetFloat("Volume", 1f);
         upgradeData = GameObject.Find("GameManager").GetComponent<Upgrades>();
         
         profile.LoadData();

@@ -112,6 +112,7 @@ public class UsernameSelection : MonoBehaviour
             Debug.Log(profile.username);
         }
         userName.text = profile.username;
+        this.UIManager.SetActive(true);
         DisableUserNameUI();
     }
 

@@ -11,8 +11,10 @@ public class toggleOnOff : MonoBehaviour
     public void ToggleClicked()
     {
         myToggle.SetActive(!myToggle.activeSelf);
-        // Flips rather than sets, so the button stays in step with the checkbox only if both start
-        // in matching states.
-        accepted.interactable = !accepted.interactable;
+        if (isAgeToggle)
+            isAgeToggled = myToggle.activeSelf;
+        else
+            isPrivacyToggled = myToggle.activeSelf;
+        accepted.interactable = isAgeToggled && isPrivacyToggled;
     }
 }

@@ -43,19 +43,27 @@ public class LaunchTests : EngineTest
     }
 
     [Fact]
-    public void TogglesFlipTheAcceptButtonWhichSavesConsentAndGoesOn()
+    public void BothTicksEnableTheAcceptButtonWhichSavesConsentAndGoesOn()
     {
         var launch = Launch();
         var accept = Add<Button>("Accept", launch.consentObj);
         accept.interactable = false;
         accept.onClick.AddListener(launch.OnAcceptClicked);
-        var toggle = Add<toggleOnOff>("Age Toggle", launch.consentObj);
-        toggle.myToggle = Make("Age Mark", false);
-        toggle.accepted = accept;
+        toggleOnOff[] toggles = { Add<toggleOnOff>("Age Toggle", launch.consentObj), Add<toggleOnOff>("Privacy Toggle", launch.consentObj) };
+        toggles[0].isAgeToggle = true;
+        foreach (var toggle in toggles)
+        {
+            toggle.myToggle = Make(toggle.name + " Mark", false);
+            toggle.accepted = accept;
+        }
 
-        toggle.ToggleClicked();
-        Assert.True(toggle.myToggle.activeSelf);
+        toggles[0].ToggleClicked();
+        Assert.False(accept.interactable);
+        toggles[1].ToggleClicked();
         Assert.True(accept.interactable);
+        toggles[0].ToggleClicked();
+        Assert.False(accept.interactable);
+        toggles[0].ToggleClicked();
         accept.onClick.Invoke();
 
         Assert.Equal(1, PlayerPrefs.GetInt("Accepted"));

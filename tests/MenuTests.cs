@@ -68,15 +68,11 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void EscapeOnTheRootMenuAsksForARatingThenQuitsOnceRated()
+    public void EscapeOnTheShownMenuAsksForARatingThenQuitsOnceRated()
     {
         var menu = Menu();
         menu.gameID = "com.example.racing";
-        Input.keysDown.Add(KeyCode.Escape);
-        Host.Frame();
-        Assert.False(menu.rateUsUI.activeSelf);
-
-        menu.isOnRootUI = true;
+        Assert.Equal(1f, AudioListener.volume);
         Input.keysDown.Add(KeyCode.Escape);
         Host.Frame();
         Assert.True(menu.rateUsUI.activeSelf);
@@ -116,6 +112,7 @@ public class MenuTests : EngineTest
         GameObject.Find("Name Field").GetComponent<InputField>().onEndEdit.Invoke("Ace");
         Scenes.Tap("Confirm");
         Assert.Null(GameObject.Find("Username UI"));
+        Assert.NotNull(GameObject.Find("Main Menu UI"));
         Assert.Equal("Ace", GameObject.Find("Username").GetComponent<Text>().text);
         var saved = Add<Profile>("Reader");
         saved.LoadData();

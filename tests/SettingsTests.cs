@@ -35,7 +35,7 @@ public class SettingsTests : EngineTest
     {
         PlayerPrefs.SetFloat("Volume", 0.4f);
         PlayerPrefs.SetFloat("Music_Volume", 0.3f);
-        PlayerPrefs.SetInt("Quality", 4);
+        PlayerPrefs.SetInt("Quality", 5);
         PlayerPrefs.SetInt("Control_Type", 1);
         var settings = Settings();
         Assert.Equal(0f, settings.volumeSlider.value);
@@ -44,16 +44,21 @@ public class SettingsTests : EngineTest
         Assert.Equal(0.4f, settings.volumeSlider.value);
         Assert.Equal(0.4f, AudioListener.volume);
         Assert.Equal(0.3f, settings.musicAudio.volume);
-        Assert.Equal("Very High", settings.qualityText.text);
+        Assert.Equal("Ultra", settings.qualityText.text);
+        Assert.False(settings.stepper.plusButton.interactable);
+        settings.stepper.OnMinusClicked();
         Assert.Equal(4, QualitySettings.GetQualityLevel());
         Assert.False(settings.manualButton.interactable);
         Assert.True(settings.tiltButton.interactable);
     }
 
     [Fact]
-    public void ChangesApplyAndSaveAndCloseReturnsToTheMenu()
+    public void AFirstStartIsAtFullVolumeAndChangesApplyAndSaveAndCloseReturnsToTheMenu()
     {
         var settings = Settings();
+        Host.Run(0.5f);
+        Assert.Equal(1f, settings.engineVolumeSlider.value);
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Volume"));
         settings.fxSlider.value = 0.2f;
         settings.FXVolumeSliderValue();
         settings.engineVolumeSlider.value = 0.6f;

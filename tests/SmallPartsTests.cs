@@ -48,7 +48,7 @@ public class SmallPartsTests : EngineTest
         receiver.carColor.material = new Material("Paint");
         receiver.gameObject.SendMessage("OnColorChange", new HSBColor(0f, 1f, 1f));
         Host.Frame();
-        Assert.Equal(new Color(1, 0, 0, 1), receiver.carColor.material.GetColor("Base Color"));
+        Assert.Equal(new Color(1, 0, 0, 1), receiver.carColor.material.GetColor("_BaseColor"));
         Assert.Equal("#FF0000", Host.Log[Host.Log.Count - 1]);
     }
 

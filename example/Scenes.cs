@@ -200,9 +200,11 @@ public static class Scenes
         return button;
     }
 
-    public static void Tap(string button)
+    // As a finger does: only an active, interactable button answers.
+    public static void Tap(string name)
     {
-        GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
+        Button button = GameObject.Find(name)?.GetComponent<Button>();
+        if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
         Host.Frame(Step);
     }
 }

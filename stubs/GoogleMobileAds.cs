@@ -6,11 +6,10 @@ using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+    public enum AdPosition { Top, Bottom }
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize();
         public static readonly AdSize SmartBanner = new AdSize();
     }
 
@@ -39,7 +38,7 @@ namespace GoogleMobileAds.Api
         public static BannerView last;
         public AdPosition position;
         public bool isShowing;
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)

@@ -34,7 +34,6 @@ namespace SimpleJSON
         public string Value { get { return element.ValueKind == JsonValueKind.String ? element.GetString() : element.GetRawText(); } }
 
         public static implicit operator string(JSONNode node) { return node?.Value; }
-        public override string ToString() { return element.GetRawText(); }
     }
 
     public static class JSON

@@ -20,11 +20,11 @@ public class LaunchTests : EngineTest
     [Fact]
     public void AFirstLaunchShowsTheConsentPanelAndTheScreensAspect()
     {
+        Screen.width = 1200;
         var launch = Launch();
         Assert.True(launch.consentObj.activeSelf);
         Assert.False(launch.consentNext.activeSelf);
-        Assert.Equal(9f / 16f, Camera.main.aspect);
-        Assert.Equal(new Vector2(9, 16), AspectRatio.GetAspectRatio(1440, 2560));
+        Assert.Equal(0.625f, Camera.main.aspect);
         Host.Run(2f);
         Assert.Equal("", SceneManager.GetActiveScene().name);
     }

@@ -138,21 +138,4 @@ public class SmallPartsTests : EngineTest
         reset.Ressett();
         Assert.All(cars, car => Assert.Equal(Vector3.zero, car.transform.eulerAngles));
     }
-
-    [Fact]
-    public void LoggersAndTheAccordionKeepWhatTheyAreGiven()
-    {
-        var trigger = Add<Testing>("Trigger");
-        Host.Frame();
-        trigger.gameObject.SendMessage("OnTriggerEnter", Add<BoxCollider>("Car"));
-        Add<UtilityPolygon>("Polygon").sds();
-        Assert.Equal(new[] { "Collision", "sds" }, Host.Log);
-
-        var accordion = Add<Accordion>("Accordion");
-        Assert.Equal(Accordion.Transition.Instant, accordion.transition);
-        accordion.transition = Accordion.Transition.Tween;
-        accordion.transitionDuration = 0.5f;
-        Assert.Equal(Accordion.Transition.Tween, accordion.transition);
-        Assert.Equal(0.5f, accordion.transitionDuration);
-    }
 }

@@ -34,8 +34,6 @@ namespace UnityEngine
 
         /// <summary>Texts the game printed through Debug.Log and GUI.Label, newest last.</summary>
         public static readonly List<string> Log = new List<string>();
-        /// <summary>Set to echo every log line to the console.</summary>
-        public static bool echoLog;
 
         /// <summary>Clears the scene, time, input and the stand-ins' state; reads PlayerPrefs anew.</summary>
         public static void Reset()
@@ -51,6 +49,8 @@ namespace UnityEngine
             Application.Reset();
             QualitySettings.SetQualityLevel(0);
             AudioListener.volume = 1;
+            Screen.width = 1080;
+            Screen.height = 1920;
             OnePF.OpenIAB.Reset();
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         }

@@ -54,8 +54,6 @@ namespace UnityEngine
         internal bool destroyed;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -64,7 +62,6 @@ namespace UnityEngine
             foreach (Type t in types) AddComponent(t);
         }
 
-        public GameObject gameObject { get { return this; } }
         public Transform transform { get { return (Transform)components[0]; } }
         public bool activeSelf { get { return m_Active; } }
         public bool activeInHierarchy
@@ -161,7 +158,6 @@ namespace UnityEngine
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -259,7 +255,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchorMin, anchorMax, pivot, anchoredPosition, sizeDelta;
+        public Vector2 anchorMin, anchorMax, pivot, anchoredPosition;
     }
 
     // Copies an object with its children, components and their serialized fields; references to

@@ -65,7 +65,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public Material(string name) { this.name = name; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
         public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
     }
@@ -77,9 +76,9 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; }
+    public class SpriteRenderer : Renderer { }
 
-    public enum TextureFormat { RGBA32, BGRA32, ARGB32 }
+    public enum TextureFormat { BGRA32 }
 
     public class Texture2D : Object
     {

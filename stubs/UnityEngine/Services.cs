@@ -16,12 +16,11 @@ namespace UnityEngine
         internal static void Reset() { deltaTime = unscaledDeltaTime = time = 0; timeScale = 1; fixedDeltaTime = 0.02f; }
     }
 
-    public enum KeyCode { None, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -76,7 +75,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Data.strings[key] = value; Save(); }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
@@ -149,7 +148,7 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
     }
 
-    public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
+    public enum ScreenOrientation { Portrait, LandscapeLeft }
 
     public static class SleepTimeout
     {
@@ -172,7 +171,6 @@ namespace UnityEngine
         internal static void Write(object message)
         {
             Host.Log.Add(message?.ToString() ?? "Null");
-            if (Host.echoLog) Console.WriteLine(message);
         }
     }
 
@@ -201,7 +199,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float aspect = 9f / 16f;
-        public float orthographicSize = 5;
 
         /// <summary>The enabled, active camera tagged MainCamera.</summary>
         public static Camera main
@@ -211,10 +208,10 @@ namespace UnityEngine
 
         public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 
-        // An orthographic camera: the screen's height spans twice orthographicSize world units.
+        // An orthographic camera: the screen's height spans ten world units.
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float unit = 2 * orthographicSize / Screen.height;
+            float unit = 10f / Screen.height;
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, p.z);
         }

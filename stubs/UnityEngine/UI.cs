@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
     }
 
@@ -22,7 +21,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToArray()) call(arg0); }
     }
 }
@@ -65,7 +63,6 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public class SubmitEvent : UnityEvent<string> { }
-        public string text;
         public SubmitEvent onEndEdit = new SubmitEvent();
     }
 
@@ -81,7 +78,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public PointerEventData(EventSystem eventSystem) { }
-        public Vector2 position;
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }

@@ -79,7 +79,7 @@ public class FinishLine : MonoBehaviour
                 for (int i = 0; i < curve.cars.Count; i++)
                 {
                     carNames[i] = curve.cars[i].name;
-                    raceTimerToDisplay[i] = curve.carPos[i].raceTime;
+                    raceTimerToDisplay[i] = curve.cars[i].GetComponent<CarPosition>().raceTime;
                     if (curve.cars[i].tag == "Player")
                     {
                         playerCarPosition = i + 1;

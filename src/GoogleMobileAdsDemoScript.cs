@@ -95,7 +95,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         // Called when an ad request failed to load.
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
         // Called when an ad is clicked.
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
         bannerView.OnAdClosed += HandleAdClosed;
         // Called when the ad click caused the user to leave the application.

@@ -56,7 +56,7 @@ public class SpawnPlayerCar : MonoBehaviour
         for (int i = 0; i < noOfOpponentCars; i++)
         {
             var randomIndex = Random.Range(0, opponentCars.Length);
-            GameObject OpponentCar = Instantiate(opponentCars[i], spawnPoints.transform.GetChild(i).transform.position, spawnPoints.transform.rotation);
+            GameObject OpponentCar = Instantiate(opponentCars[randomIndex], spawnPoints.transform.GetChild(i).transform.position, spawnPoints.transform.rotation);
             // The integer Random.Range excludes its maximum, so this adds -1 or 0. For example, i
             // = 2 with acceleration 300 gives 399 or 400, and later opponents get stronger.
             OpponentCar.GetComponent<RCC_CarControllerV3>().engineTorque = i * 50 + Random.Range(-1, 1) + AllUpgrades.currentAcceleration[_carIndex];

@@ -63,7 +63,10 @@ public class UIManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        username.text = profile.username;
+        if (profile.username != null && profile.username != string.Empty)
+        {
+            username.text = profile.username;
+        }
         // Back on Android maps to Escape. Players who have rated go straight to quitting; the
         // others see the rate-us prompt.
         if (Input.GetKeyDown(KeyCode.Escape))

@@ -151,7 +151,7 @@ public class UtilityAds : MonoBehaviour
         {
             Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-            Camera.main.aspect = 9f / 16f;
+            Camera.main.aspect = 16f / 9f;
         }
     }
 }

@@ -38,7 +38,7 @@ namespace GoogleMobileAds.Api
         public static BannerView last;
         public AdPosition position;
         public bool isShowing;
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)

@@ -96,6 +96,8 @@ public class SmallPartsTests : EngineTest
         UtilityAds.MobileSettings(UtilityAds.potrait);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        UtilityAds.MobileSettings(UtilityAds.landscape);
+        Assert.Equal(16f / 9f, Camera.main.aspect);
     }
 
     [Fact]

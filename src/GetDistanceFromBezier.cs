@@ -12,7 +12,7 @@ public class GetDistanceFromBezier : MonoBehaviour
 {
     private BGCcMath math;
     public int totalCars = 6;
-    public static int CURRENT_LAP;
+    public static int TOTAL_LAPS;
     Dictionary<float, int> positionAndLaps;
     int currentOverallLap;
     public int playerPosition;
@@ -36,7 +36,7 @@ public class GetDistanceFromBezier : MonoBehaviour
 
     void Start()
     {
-        CURRENT_LAP = PlayerPrefs.GetInt("Total_Laps", 3);
+        TOTAL_LAPS = PlayerPrefs.GetInt("Total_Laps", 3);
 
         positionAndLaps = new Dictionary<float, int>(totalCars);
         totalDistanceTravelled = new float[totalCars];
@@ -69,7 +69,7 @@ public class GetDistanceFromBezier : MonoBehaviour
     void FixedUpdate()
     {
         // Ranking stops once the player's lap count passes the lap setting.
-        if (GameObject.FindGameObjectWithTag("Player").GetComponent<CarPosition>().currentLap <= CURRENT_LAP) {
+        if (GameObject.FindGameObjectWithTag("Player").GetComponent<CarPosition>().currentLap <= TOTAL_LAPS) {
             if (cars == null) {
                 cars.AddRange (GameObject.FindGameObjectsWithTag ("Enemy"));
                 cars.Add (GameObject.FindGameObjectWithTag ("Player"));

@@ -25,10 +25,10 @@ public class InitializeEnemyCars : MonoBehaviour
         nameText.text = this.name;
         AssignUpgrades();
         // AI driving starts three seconds after spawn.
-        Invoke("func",3);
+        Invoke("EnableAIDriving",3);
     }
 
-    void func()
+    void EnableAIDriving()
     { 
         GetComponent<RCC_AICarController>().enabled = true;
     }

@@ -22,14 +22,14 @@ public class PotraitKroScreneko : MonoBehaviour
                 consentNext.SetActive(true);
                 // The splash scene loads after a one-second delay; the string must match the
                 // method name exactly.
-                Invoke("test", 1f);
+                Invoke("LoadSplashScene", 1f);
             }
         }
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
 
-        Vector2 aTemp = AspectRatio.GetAspectRatio(Screen.width, Screen.height);
-        Camera.main.aspect = aTemp.x / aTemp.y;
+        Vector2 ratio = AspectRatio.GetAspectRatio(Screen.width, Screen.height);
+        Camera.main.aspect = ratio.x / ratio.y;
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ public class PotraitKroScreneko : MonoBehaviour
         OnEnable();
     }
 
-    void test()
+    void LoadSplashScene()
     {
         SceneManager.LoadScene("P-Splash");
     }

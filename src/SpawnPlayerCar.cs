@@ -65,8 +65,8 @@ public class SpawnPlayerCar : MonoBehaviour
             OpponentCar.name = GetRandomName();
         }
 
-        GameObject freezeCar = Instantiate(playerCars[_carIndex], spawnPoints.transform.GetChild(noOfOpponentCars).position, spawnPoints.transform.rotation);
-        freezeCar.name = profile.username != string.Empty ? profile.username : "Username";
+        GameObject playerCar = Instantiate(playerCars[_carIndex], spawnPoints.transform.GetChild(noOfOpponentCars).position, spawnPoints.transform.rotation);
+        playerCar.name = profile.username != string.Empty ? profile.username : "Username";
 
     }
 

@@ -139,15 +139,15 @@ public class YouWinUI : MonoBehaviour {
             profile.racesFinished++;
             // The reward drops by 500 per place. For example, 2nd earns 5000 - 1000 = 4000 and 6th
             // earns 2000.
-            int cashToBeSubtracted = cashEarned - (FinishLine.playerCarPosition * 500);
-            profile.cash += cashToBeSubtracted;
+            int cashToBeAdded = cashEarned - (FinishLine.playerCarPosition * 500);
+            profile.cash += cashToBeAdded;
             // xpForPositions only holds places 1 to 6, so any other position throws
             // KeyNotFoundException.
             profile.xpEarned += xpForPositions[FinishLine.playerCarPosition];
-            profile.cashEarned += cashToBeSubtracted;
+            profile.cashEarned += cashToBeAdded;
             profile.xp += xpForPositions[FinishLine.playerCarPosition];
 
-            playerCashText.text = cashToBeSubtracted.ToString();
+            playerCashText.text = cashToBeAdded.ToString();
             // The star count equals the XP for the place, so playerStars needs at least that many
             // entries.
             for (int i = 0; i < xpForPositions[FinishLine.playerCarPosition]; i++) {
@@ -196,28 +196,28 @@ public class YouWinUI : MonoBehaviour {
 
         Time.timeScale = 1;
 		int currentSceneID = SetLevelTexture.currentSceneID;
-		int nextSceneID = SceneManager.GetActiveScene().buildIndex;
+		int activeBuildIndex = SceneManager.GetActiveScene().buildIndex;
 
         // IDs 0-2, 4-6 and 8-10 load the next build index. IDs 3 and 7 set Texture_Type and load
         // the build index three below. Any other ID loads nothing.
         if(currentSceneID == 0 || currentSceneID == 1 || currentSceneID == 2){
-            SceneManager.LoadScene(nextSceneID + 1);
+            SceneManager.LoadScene(activeBuildIndex + 1);
         }
         else if(currentSceneID == 3){
             PlayerPrefs.SetString("Texture_Type", "Desert");
-            SceneManager.LoadScene(nextSceneID - 3);
+            SceneManager.LoadScene(activeBuildIndex - 3);
         }
         else if (currentSceneID == 4 || currentSceneID == 5 || currentSceneID == 6) {
             PlayerPrefs.SetString("Texture_Type", "Desert");
-            SceneManager.LoadScene(nextSceneID + 1);
+            SceneManager.LoadScene(activeBuildIndex + 1);
         }
         else if (currentSceneID == 7) {
             PlayerPrefs.SetString("Texture_Type", "Snow");
-            SceneManager.LoadScene(nextSceneID - 3);
+            SceneManager.LoadScene(activeBuildIndex - 3);
         }
         else if (currentSceneID == 8 || currentSceneID == 9 || currentSceneID == 10) {
             PlayerPrefs.SetString("Texture_Type", "Snow");
-            SceneManager.LoadScene(nextSceneID + 1);
+            SceneManager.LoadScene(activeBuildIndex + 1);
         }
     }
 

@@ -15,10 +15,10 @@ public class next : MonoBehaviour {
 		DontDestroyOnLoad (gameObject);
 		splashInstance = this;
         AppControllerAds.PutOffLogs=canshowLogs;//dont show logs in build
-        Invoke ("Fun", splashTimer);
+        Invoke ("LoadAfterSplash", splashTimer);
 	}
 
-	void Fun ()
+	void LoadAfterSplash ()
 	{
 		SceneLoader.instance.LoadScene (1);
 	}

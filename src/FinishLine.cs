@@ -40,9 +40,7 @@ public class FinishLine : MonoBehaviour
         totalLaps = PlayerPrefs.GetInt("Total_Laps", 3);
 
         // Every race start is counted and saved at once.
-        var temp = profile.racesStarted;
-        temp++;
-        profile.racesStarted = temp;
+        profile.racesStarted++;
         profile.SaveData();
     }
 

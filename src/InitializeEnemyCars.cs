@@ -37,9 +37,7 @@ public class InitializeEnemyCars : MonoBehaviour
     void Update()
     {
         // Shows the place that GetDistanceFromBezier writes each physics step.
-        var temp = GetComponent<CarPosition>().carPosition.ToString();
-
-        positionText.SetText(temp);
+        positionText.SetText(GetComponent<CarPosition>().carPosition.ToString());
     }
 
 

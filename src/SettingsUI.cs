@@ -82,13 +82,11 @@ public class SettingsUI : MonoBehaviour
     public void EngineVolumeSliderValue()
     {
         // Engine and FX volumes are only saved here, not applied.
-        float _engineVolume = engineVolumeSlider.value;
-        PlayerPrefs.SetFloat("Engine_Volume", _engineVolume);
+        PlayerPrefs.SetFloat("Engine_Volume", engineVolumeSlider.value);
     }
     public void FXVolumeSliderValue()
     {
-        float _fxVolume = fxSlider.value;
-        PlayerPrefs.SetFloat("FX_Volume", _fxVolume);
+        PlayerPrefs.SetFloat("FX_Volume", fxSlider.value);
     }
 
     public void UpdateQualityValue()

@@ -98,8 +98,7 @@ public class SpawnPlayerCar : MonoBehaviour
         }
         JSONNode js = JSON.Parse(jsonString);
         int count = js["names"].Count;
-        string _name = (string)js["names"][Random.Range(0, count)];
-        return _name;
+        return js["names"][Random.Range(0, count)];
     }
 
 }

@@ -15,7 +15,7 @@ public class TrafficLights : MonoBehaviour
     {
         // The cycle is 25 seconds: red from 7, yellow from 15, then green at 25 while the timer
         // restarts.
-        timer += Time.deltaTime * 1f;
+        timer += Time.deltaTime;
         if(timer>=7f && timer<15f)
         {
             greenLight.SetActive(false);

@@ -17,9 +17,7 @@ public class UpgradeEvent : MonoBehaviour
 
     public Text upgradeLevel;
 
-    public string
-
-    maxLevelText;
+    public string maxLevelText;
 
     public Slider[] carSliders;
 

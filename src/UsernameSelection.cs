@@ -88,13 +88,11 @@ public class UsernameSelection : MonoBehaviour
         // saved; cacheUsername must start as an empty string, not null, for these checks to match.
         if (cacheUsername == string.Empty && profile.username == string.Empty)
         {
-            string guest = "Guest" + Random.Range(0, 9999);
-            profile.username = guest;
+            profile.username = "Guest" + Random.Range(0, 9999);
             profile.SaveData();
         }
         else if (cacheUsername == string.Empty && profile.username != string.Empty)
         {
-            profile.username = profile.username;
             profile.SaveData();
         }
         else if (cacheUsername != string.Empty)

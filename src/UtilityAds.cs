@@ -140,7 +140,7 @@ public class UtilityAds : MonoBehaviour
     {
         // Keep-awake applies for any argument. A string matching neither field leaves orientation
         // and aspect unchanged.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         if (ScreenOrientationType == potrait)
         {
             Screen.orientation = ScreenOrientation.Portrait;

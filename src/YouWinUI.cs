@@ -223,8 +223,7 @@ public class YouWinUI : MonoBehaviour {
 
     //Loading player image from Photo Gallery
 	public void SetPlayerImage(){
-		Texture2D imageTexture = new Texture2D(2, 2, TextureFormat.BGRA32, false);
-		imageTexture = ProfileImage.LoadImageFile();
+		Texture2D imageTexture = ProfileImage.LoadImageFile();
 		// If no gallery image loads, the default sprites stay.
 		if(imageTexture != null){
 			Sprite sprite = Sprite.Create (imageTexture, new Rect (0f, 0f, imageTexture.width, imageTexture.height), Vector2.zero);			

@@ -10,10 +10,10 @@ public class fpschecker : MonoBehaviour
 
     // Use this for initialization
     void Start()
-    {   RCC_Settings rccsettings1 = rccsettings;
+    {
         counter = 1;
         // counter stays 1, so the first press applies Drift again and sets its label.
-        rccsettings1.behaviorType = RCC_Settings.BehaviorType.Drift;
+        rccsettings.behaviorType = RCC_Settings.BehaviorType.Drift;
     }
 
     // Update is called once per frame

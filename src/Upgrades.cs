@@ -22,14 +22,13 @@ public class Upgrades : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        // Fixed at ten to match UpgradeData.numberOfCars; the save and load loops index both up to
-        // ten.
-        nitroUpgradesPurchased = new int[10];
-        handlingUpgradesPurchased = new int[10];
-        topSpeedUpgradesPurchased = new int[10];
-        accelerationUpgradesPurchased = new int[10];
+        // Sized like UpgradeData's arrays; the save and load loops index both up to numberOfCars.
+        nitroUpgradesPurchased = new int[UpgradeData.numberOfCars];
+        handlingUpgradesPurchased = new int[UpgradeData.numberOfCars];
+        topSpeedUpgradesPurchased = new int[UpgradeData.numberOfCars];
+        accelerationUpgradesPurchased = new int[UpgradeData.numberOfCars];
 
-        carLocked = new bool[10];
+        carLocked = new bool[UpgradeData.numberOfCars];
     }
 
     /// <summary>
@@ -40,7 +39,7 @@ public class Upgrades : MonoBehaviour
         UpgradeData data = new UpgradeData();
         // The file field names differ from these arrays: topSp holds handling and transmission
         // holds top speed, so Save and Load must keep this same pairing.
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < UpgradeData.numberOfCars; i++)
         {
             data.accUpgradesPurchased[i] = accelerationUpgradesPurchased[i];
             data.topSpUpgradesPurchased[i] = handlingUpgradesPurchased[i];
@@ -74,7 +73,7 @@ public class Upgrades : MonoBehaviour
                 return;
             }
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < UpgradeData.numberOfCars; i++)
             {
                 // Only positive counts are copied, so a stored zero never lowers a count already
                 // held in memory.

@@ -7,17 +7,16 @@ using UnityEngine;
 /// </summary>
 public class AllUpgrades : MonoBehaviour
 {
-    public const int numberOfCars = 10;
     public static int totalUpgradeLevels = 5;
 
     private static readonly float[] baseValues = { 300f, 50f, 20f, 150f };
     private static readonly float[] levelSteps = { 25f, 10f, 10f, 10f };
     private static readonly long[] levelPrices = { 1000, 800, 1200, 1500 };
 
-    public static int[] accelerationUpgradesPurchased = new int[numberOfCars];
-    public static int[] handlingUpgradesPurchased = new int[numberOfCars];
-    public static int[] nitroUpgradesPurchased = new int[numberOfCars];
-    public static int[] topSpeedUpgradesPurchased = new int[numberOfCars];
+    public static int[] accelerationUpgradesPurchased = new int[UpgradeData.numberOfCars];
+    public static int[] handlingUpgradesPurchased = new int[UpgradeData.numberOfCars];
+    public static int[] nitroUpgradesPurchased = new int[UpgradeData.numberOfCars];
+    public static int[] topSpeedUpgradesPurchased = new int[UpgradeData.numberOfCars];
 
     public static float[] currentAcceleration = Values(0, accelerationUpgradesPurchased);
     public static float[] currenthandling = Values(1, handlingUpgradesPurchased);
@@ -26,8 +25,8 @@ public class AllUpgrades : MonoBehaviour
 
     private static float[] Values(int type, int[] levels)
     {
-        float[] values = new float[numberOfCars];
-        for (int i = 0; i < numberOfCars; i++)
+        float[] values = new float[UpgradeData.numberOfCars];
+        for (int i = 0; i < UpgradeData.numberOfCars; i++)
         {
             values[i] = baseValues[type] + levelSteps[type] * levels[i];
         }
